@@ -1,6 +1,7 @@
 // The engine's part: builds the scenes that the engine would read from its scene files (0 main
 // menu, 2 loading, 3 game), with the objects, names and settings that the scripts find.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,6 +46,9 @@ public static class Scenes
         return obj;
     }
 
+    /// <summary>Hidden objects named NAME1 to NAMEcount.</summary>
+    static GameObject[] Hidden(string name, int count) => Enumerable.Range(1, count).Select(i => Hidden(name + i)).ToArray();
+
     static void MainMenu()
     {
         new GameObject("FadeManager").AddComponent<FadeManager>().fadeOverlay = Hidden("FadeOverlay");
@@ -70,13 +74,11 @@ public static class Scenes
         menu.mainMenu = Hidden("MainMenu");
         menu.selectScene = Hidden("SelectScene");
         menu.selectLevel = Hidden("SelectLevel");
-        menu.Levels = new GameObject[Levels];
-        menu.levelLocks = new GameObject[Levels];
-        for (int i = 0; i < Levels; i++)
+        menu.Levels = Hidden("LevelButton", Levels);
+        menu.levelLocks = Hidden("LevelLock", Levels);
+        for (int i = 0; i < 5; i++)
         {
-            menu.Levels[i] = new GameObject("LevelButton" + (i + 1));
-            menu.Levels[i].SetActive(i < 5);
-            menu.levelLocks[i] = Hidden("LevelLock" + (i + 1));
+            menu.Levels[i].SetActive(true);
         }
         menu.RightArrow = new GameObject("RightArrow");
         menu.LeftArrow = Hidden("LeftArrow");
@@ -111,16 +113,8 @@ public static class Scenes
 
         GameLogic logic = manager.AddComponent<GameLogic>();
         logic.player = player;
-        logic.levels = new GameObject[Levels];
-        for (int i = 0; i < Levels; i++)
-        {
-            logic.levels[i] = Hidden("Level" + (i + 1));
-        }
-        logic.sceneSurroundings = new GameObject[Surroundings];
-        for (int i = 0; i < Surroundings; i++)
-        {
-            logic.sceneSurroundings[i] = Hidden("Surroundings" + (i + 1));
-        }
+        logic.levels = Hidden("Level", Levels);
+        logic.sceneSurroundings = Hidden("Surroundings", Surroundings);
         GameObject bones = new GameObject("PlayerBones");
         logic.ragdollBodies = new[] { bones.AddComponent<Rigidbody>() };
         logic.ragdollBodies[0].isKinematic = true;

@@ -20,6 +20,8 @@ public class GameTests : SceneTest
 
     static void Touch(string name) => Player.SendMessage("OnCollisionEnter", new Collision(GameObject.Find(name)));
 
+    static void Leave(string name) => Player.SendMessage("OnCollisionExit", new Collision(GameObject.Find(name)));
+
     static void Enter(string name) => GameObject.Find(name).SendMessage("OnTriggerEnter", Player.GetComponent<CapsuleCollider>());
 
     [Fact]
@@ -105,12 +107,12 @@ public class GameTests : SceneTest
     {
         StartGame();
         Controller.Jump();
-        Player.SendMessage("OnCollisionExit", new Collision(GameObject.Find("Ground")));
+        Leave("Ground");
         Assert.False(Controller.isFalling);
         Touch("Ground");
         Assert.True(Controller.isIdle && !Controller.isJumping);
 
-        Player.SendMessage("OnCollisionExit", new Collision(GameObject.Find("Ground")));
+        Leave("Ground");
         Input.SetAxis("Horizontal", 0.5f);
         Engine.Frame();
         Assert.Equal(0.5f * Controller.speed / 25, Player.transform.position.z, 4);
