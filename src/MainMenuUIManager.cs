@@ -25,7 +25,7 @@ public class MainMenuUIManager : MonoBehaviour
     /// Current page of level buttons, from 0 to 4. Page p shows Levels[5p] to Levels[5p+4], so page
     /// 2 shows Levels[10] to Levels[14].
     /// </summary>
-    private int abc;
+    private int currentPage;
 
     /// <summary>
     /// Entry i is the lock icon of level i + 1.
@@ -46,27 +46,27 @@ public class MainMenuUIManager : MonoBehaviour
         // Runs every frame so the arrows match the page. The left arrow is hidden on page 0 and
         // the right arrow on page 4, so presses can't go past either end. A page outside 0 to 4
         // matches no branch and leaves the arrows as they were.
-        if(abc == 0)
+        if(currentPage == 0)
         {
             RightArrow.SetActive(true); // if the condition satisfies then the gameobject right arrow is set to true or visible
             LeftArrow.SetActive(false);
         }
-        if(abc == 1)
+        if(currentPage == 1)
         {
             RightArrow.SetActive(true);
             LeftArrow.SetActive(true);
         }
-        if(abc == 2)
+        if(currentPage == 2)
         {
             RightArrow.SetActive(true);
             LeftArrow.SetActive(true);
         }
-        if (abc == 3)
+        if (currentPage == 3)
         {
             RightArrow.SetActive(true);
             LeftArrow.SetActive(true);
         }
-        if (abc == 4)
+        if (currentPage == 4)
         {
             RightArrow.SetActive(false);
             LeftArrow.SetActive(true);
@@ -203,8 +203,8 @@ public class MainMenuUIManager : MonoBehaviour
         // The page is raised first, then the branch for the new page shows its five levels and
         // hides the five of the page just left. Going from page 1 to page 2 shows Levels[10..14]
         // and hides Levels[5..9].
-        abc++;
-        if(abc == 0)
+        currentPage++;
+        if(currentPage == 0)
         {
             Levels[0].SetActive(true);
             Levels[1].SetActive(true);
@@ -212,7 +212,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[3].SetActive(true);
             Levels[4].SetActive(true);
         }
-        if (abc == 1)
+        if (currentPage == 1)
         {
             Levels[5].SetActive(true);
             Levels[6].SetActive(true);
@@ -225,7 +225,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[3].SetActive(false);
             Levels[4].SetActive(false);
         }
-        if (abc == 2)
+        if (currentPage == 2)
         {
             Levels[10].SetActive(true);
             Levels[11].SetActive(true);
@@ -238,7 +238,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[8].SetActive(false);
             Levels[9].SetActive(false);
         }
-        if (abc == 3)
+        if (currentPage == 3)
         {
             Levels[15].SetActive(true);
             Levels[16].SetActive(true);
@@ -251,7 +251,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[13].SetActive(false);
             Levels[14].SetActive(false);
         }
-        if (abc == 4)
+        if (currentPage == 4)
         {
             Levels[20].SetActive(true);
             Levels[21].SetActive(true);
@@ -272,8 +272,8 @@ public class MainMenuUIManager : MonoBehaviour
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
         // Works like RightArrowPresses in reverse. The page is lowered first, then the new page's
         // five levels are shown and the page just left, five indices higher, is hidden.
-        abc--;
-        if (abc == 0)
+        currentPage--;
+        if (currentPage == 0)
         {
             Levels[0].SetActive(true);
             Levels[1].SetActive(true);
@@ -286,7 +286,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[8].SetActive(false);
             Levels[9].SetActive(false);
         }
-        if (abc == 1)
+        if (currentPage == 1)
         {
             Levels[5].SetActive(true);
             Levels[6].SetActive(true);
@@ -299,7 +299,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[13].SetActive(false);
             Levels[14].SetActive(false);
         }
-        if (abc == 2)
+        if (currentPage == 2)
         {
             Levels[10].SetActive(true);
             Levels[11].SetActive(true);
@@ -312,7 +312,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[18].SetActive(false);
             Levels[19].SetActive(false);
         }
-        if (abc == 3)
+        if (currentPage == 3)
         {
             Levels[15].SetActive(true);
             Levels[16].SetActive(true);
@@ -325,7 +325,7 @@ public class MainMenuUIManager : MonoBehaviour
             Levels[23].SetActive(false);
             Levels[24].SetActive(false);
         }
-        if (abc == 4)
+        if (currentPage == 4)
         {
             Levels[20].SetActive(true);
             Levels[21].SetActive(true);
