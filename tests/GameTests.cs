@@ -70,7 +70,8 @@ public class GameTests : SceneTest
 
         CameraMotor camera = Find<CameraMotor>("Camera");
         AssertNear(player.position + camera.offset, camera.transform.position);
-        float distance = (float)System.Math.Sqrt(3.5 * 3.5 + 1.3 * 1.3 + 0.8 * 0.8);
+        Vector3 offset = camera.offset;
+        float distance = System.MathF.Sqrt(offset.x * offset.x + offset.y * offset.y + offset.z * offset.z);
         AssertNear(new Vector3() - camera.offset, camera.transform.forward * distance);
     }
 

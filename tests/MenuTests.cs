@@ -8,6 +8,7 @@ public class MenuTests : SceneTest
     static MainMenuUIManager Menu => Find<MainMenuUIManager>("Canvas");
     static AudioSource Sounds => Find<AudioSource>("SoundManager");
     static GameObject Icon => Find<CrossPromotion>("CrossPromotion").cpIcon;
+    static float FadeTime => Find<FadeManager>("FadeManager").fadeTime;
 
     int InterstitialsShown => Regex.Matches(Output, "ad shown: video").Count;
 
@@ -19,7 +20,7 @@ public class MenuTests : SceneTest
         GameObject overlay = Find<FadeManager>("FadeManager").fadeOverlay;
         Assert.True(overlay.activeInHierarchy);
         Assert.False(Menu.mainMenu.activeInHierarchy);
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Assert.False(overlay.activeInHierarchy);
         Assert.True(Menu.mainMenu.activeInHierarchy);
         Assert.True(Icon.activeInHierarchy);
@@ -30,10 +31,10 @@ public class MenuTests : SceneTest
     public void PlayShowsTheScenePanelWithTheSavedLocks()
     {
         Start(0, "level3Locked=1");
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Menu.levelLocks[1].SetActive(true);
         Menu.PlayPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Assert.True(Menu.selectScene.activeInHierarchy);
         Assert.False(Menu.mainMenu.activeInHierarchy);
         Assert.False(Menu.LeftArrow.activeInHierarchy);
@@ -48,9 +49,9 @@ public class MenuTests : SceneTest
     {
         Start(0);
         Menu.PlayPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Menu.SceneBtnPressed(2);
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Assert.True(Menu.selectLevel.activeInHierarchy);
         Assert.False(Menu.selectScene.activeInHierarchy);
         Assert.True(Saved("SceneSelected=2"));
@@ -65,7 +66,7 @@ public class MenuTests : SceneTest
         Menu.RightArrowPresses();
         Menu.RightArrowPresses();
         Engine.Frame();
-        Assert.Equal(Enumerable.Range(10, 5), Enumerable.Range(0, 25).Where(i => Menu.Levels[i].activeInHierarchy));
+        Assert.Equal(Enumerable.Range(10, 5), Enumerable.Range(0, Scenes.Levels).Where(i => Menu.Levels[i].activeInHierarchy));
         Assert.True(Menu.LeftArrow.activeInHierarchy && Menu.RightArrow.activeInHierarchy);
         Menu.RightArrowPresses();
         Menu.RightArrowPresses();
@@ -73,7 +74,7 @@ public class MenuTests : SceneTest
         Assert.False(Menu.RightArrow.activeInHierarchy);
         Menu.LeftArrowPressed();
         Engine.Frame();
-        Assert.Equal(Enumerable.Range(15, 5), Enumerable.Range(0, 25).Where(i => Menu.Levels[i].activeInHierarchy));
+        Assert.Equal(Enumerable.Range(15, 5), Enumerable.Range(0, Scenes.Levels).Where(i => Menu.Levels[i].activeInHierarchy));
         Assert.True(Menu.RightArrow.activeInHierarchy);
     }
 
@@ -83,7 +84,7 @@ public class MenuTests : SceneTest
         Start(0, "level4Locked=1");
         Engine.Frame();
         Menu.LevelSelected(4);
-        Seconds(0.4f);
+        Seconds(FadeTime);
         PopUpManager popUps = Find<PopUpManager>("PopupCanvas");
         Assert.True(popUps.messagePopUp.activeInHierarchy);
         Assert.Equal("Sorry", popUps.popUpHeadingText.text);
@@ -106,13 +107,13 @@ public class MenuTests : SceneTest
         Start(0);
         Menu.PlayPressed();
         Menu.SceneBtnPressed(1);
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Menu.SelectLevelBackPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Assert.True(Menu.selectScene.activeInHierarchy);
         Assert.False(Menu.selectLevel.activeInHierarchy);
         Menu.SelectedSceneBackPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Assert.True(Menu.mainMenu.activeInHierarchy);
         Assert.False(Menu.selectScene.activeInHierarchy);
         Assert.True(Icon.activeInHierarchy);
@@ -134,15 +135,15 @@ public class MenuTests : SceneTest
     public void EscapeOpensTheQuitPopupOnlyOnTheMainMenu()
     {
         Start(0);
-        Seconds(0.4f);
+        Seconds(FadeTime);
         GameObject quit = Find<PopUpManager>("PopupCanvas").applicationQuitPopUp;
         Menu.PlayPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Input.PressKey(KeyCode.Escape);
         Engine.Frame();
         Assert.False(quit.activeInHierarchy);
         Menu.SelectedSceneBackPressed();
-        Seconds(0.4f);
+        Seconds(FadeTime);
         Input.PressKey(KeyCode.Escape);
         Engine.Frame();
         Assert.True(quit.activeInHierarchy);
